@@ -757,15 +757,18 @@ namespace DesktopTweet
             switch (e.ID)
             {
                 case (int)HotkeyID.ScreenRegion:
-                    _snapRegionHotKey.SetNewHotKeys(e, true);
+                    if (_snapRegionHotKey == null) RegisterHotKey(e, ref _snapRegionHotKey, false);
+                    else _snapRegionHotKey.SetNewHotKeys(e, true);
                     break;
 
                 case (int)HotkeyID.ScreenFull:
-                    _snapFullscreenHotKey.SetNewHotKeys(e, true);
+                    if (_snapFullscreenHotKey == null) RegisterHotKey(e, ref _snapFullscreenHotKey, false);
+                    else _snapFullscreenHotKey.SetNewHotKeys(e, true);
                     break;
 
                 case (int)HotkeyID.FromFile:
-                    _snapFileHotKey.SetNewHotKeys(e, true);
+                    if (_snapFileHotKey == null) RegisterHotKey(e, ref _snapFileHotKey, false);
+                    else _snapFileHotKey.SetNewHotKeys(e, true);
                     break;
 
                 case (int)HotkeyID.WriteTweet:

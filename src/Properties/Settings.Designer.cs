@@ -13,5 +13,35 @@ namespace DesktopTweet.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://twitpic.com/api/")]
+        public string TwitPicUrl
+        {
+            get
+            {
+                return ((string)(this["TwitPicUrl"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://yfrog.com/api/")]
+        public string YfrogUrl
+        {
+            get
+            {
+                return ((string)(this["YfrogUrl"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.desktoptweet.example/update")]
+        public string UpdateCheckUrl
+        {
+            get
+            {
+                return ((string)(this["UpdateCheckUrl"]));
+            }
+        }
     }
 }

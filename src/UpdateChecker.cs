@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace DesktopTweet
+{
+    public delegate void EventUpdateCheckComplete(object sender, bool success);
+
+    /// <summary>
+    /// Asks the update address for the newest version, and tells the user when it is newer
+    /// than this one. The reply is the version on its first line and the download page on the
+    /// second.
+    /// </summary>
+    public class UpdateChecker
+    {
+        public event EventUpdateCheckComplete UpdateCheckResultsEvent;
+
+        private readonly bool _firstTime;
+        private SynchronizationContext _context;
+        private Thread _thread;
+        private int _run = 0;
+
+        public UpdateChecker(bool firstTime)
+        {
+            _firstTime = firstTime;
+        }
+
+        public void CheckForNewVersion()
+        {
+            int run = ++_run;
+            _context = SynchronizationContext.Current;
+            _thread = new Thread(delegate() { Check(run); });
+            _thread.IsBackground = true;
+            _thread.Start();
+        }
+
+        /// <summary>
+        /// Stops a check still running; no event follows.
+        /// </summary>
+        public void CancelCheck()
+        {
+            _run++;
+            if (_thread != null && _thread.IsAlive && _thread != Thread.CurrentThread)
+                _thread.Abort();
+        }
+
+        private void Check(int run)
+        {
+            Version current = Assembly.GetExecutingAssembly().GetName().Version;
+            string url = string.Format("{0}?version={1}&firsttime={2}", Properties.Settings.Default.UpdateCheckUrl,
+                current, _firstTime ? 1 : 0);
+
+            Version newest = null;
+            string downloadPage = null;
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+                request.Proxy = null;
+                request.Timeout = 30000;
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    newest = new Version(reader.ReadLine().Trim());
+                    downloadPage = reader.ReadLine();
+                }
+            }
+            catch (ThreadAbortException)
+            {
+                return;
+            }
+            catch (Exception)
+            {
+            }
+
+            SendOrPostCallback report = delegate
+            {
+                if (run != _run)
+                    return;
+                if (newest != null && newest > current)
+                    ShowNewVersion(newest, downloadPage == null ? "" : downloadPage.Trim());
+                if (UpdateCheckResultsEvent != null)
+                    UpdateCheckResultsEvent(this, newest != null);
+            };
+            if (_context != null)
+                _context.Post(report, null);
+            else
+                report(null);
+        }
+
+        protected virtual void ShowNewVersion(Version newest, string downloadPage)
+        {
+            MessageBox.Show(string.Format("DesktopTweet {0} is out! You have version {1}.\n\nGet it from: {2}",
+                newest, Assembly.GetExecutingAssembly().GetName().Version, downloadPage),
+                "A new version of DesktopTweet is available!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+    }
+}
