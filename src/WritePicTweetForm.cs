@@ -52,8 +52,11 @@ namespace DesktopTweet
             }
             try
             {
-                _thumbnail = new Bitmap(destSize.Width, destSize.Height, img.PixelFormat);
-                _thumbnail.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                // Graphics.FromImage refuses indexed formats (GIF), so the thumbnail is always 32-bit.
+                _thumbnail = new Bitmap(destSize.Width, destSize.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                // Mono reports 0 DPI for new bitmaps and some JPEGs, which SetResolution refuses.
+                if (img.HorizontalResolution > 0 && img.VerticalResolution > 0)
+                    _thumbnail.SetResolution(img.HorizontalResolution, img.VerticalResolution);
                 g = Graphics.FromImage(_thumbnail);
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 // Black fills the unused bands around the scaled picture.
