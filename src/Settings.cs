@@ -87,7 +87,7 @@ namespace DesktopTweet
                 using (RegistryKey run = Registry.CurrentUser.CreateSubKey(RunKey))
                 {
                     if (value)
-                        run.SetValue("DesktopTweet", "\"" + Application.ExecutablePath + "\"");
+                        run.SetValue("DesktopTweet", "\"" + typeof(ExtraSettings).Assembly.Location + "\"");
                     else
                         run.DeleteValue("DesktopTweet", false);
                 }
