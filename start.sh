@@ -22,4 +22,7 @@ if ! (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; then
     trap 'kill $host' EXIT
 fi
 
-LD_LIBRARY_PATH="$PWD/stubs${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" mono "$out/DesktopTweet.exe"
+# Mono names another process after its executable image, so a running copy is found by name
+# (Program.PrevInstanceExists) only when Mono runs under the program's name, as on Windows.
+cp -u "$(readlink -f "$(command -v mono)")" "$out/DesktopTweet"
+LD_LIBRARY_PATH="$PWD/stubs${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" "$out/DesktopTweet" "$out/DesktopTweet.exe"
