@@ -37,9 +37,7 @@ namespace DesktopTweet
         private string _mimeType;
         private EventUploadProgress _progress;
         private EventUploadCompleted _completed;
-        private SynchronizationContext _context;
-        private Thread _thread;
-        private int _run = 0;
+        private readonly BackgroundRun _upload = new BackgroundRun();
 
         public TweetPicUploader(TwitterPicUploadService service)
         {
@@ -72,11 +70,7 @@ namespace DesktopTweet
 
         public void SendTweetAndPic()
         {
-            int run = ++_run;
-            _context = SynchronizationContext.Current;
-            _thread = new Thread(delegate() { Upload(run); });
-            _thread.IsBackground = true;
-            _thread.Start();
+            _upload.Start(Upload);
         }
 
         /// <summary>
@@ -84,9 +78,7 @@ namespace DesktopTweet
         /// </summary>
         public void Cancel()
         {
-            _run++;
-            if (_thread != null && _thread.IsAlive)
-                _thread.Abort();
+            _upload.Cancel();
         }
 
         private void Upload(int run)
@@ -97,7 +89,7 @@ namespace DesktopTweet
             {
                 request.UploadProgressEvent += delegate(object sender, string status)
                 {
-                    Report(run, delegate { if (_progress != null) _progress(this, status); });
+                    _upload.Report(run, delegate { if (_progress != null) _progress(this, status); });
                 };
                 request.AddStreamParam("media", _picture, _fileName, _mimeType);
                 request.AddTextParam("username", _userName);
@@ -122,7 +114,7 @@ namespace DesktopTweet
                 request.Dispose();
             }
 
-            Report(run, delegate { if (_completed != null) _completed(this, result); });
+            _upload.Report(run, delegate { if (_completed != null) _completed(this, result); });
         }
 
         /// <summary>
@@ -148,19 +140,6 @@ namespace DesktopTweet
                 result.LoginFailed = true;
             else
                 result.ErrorMsg = err != null ? err.GetAttribute("msg") : "The service's reply could not be read.";
-        }
-
-        /// <summary>
-        /// Runs a callback on the thread that started the upload, unless the upload was cancelled
-        /// or sent again by then.
-        /// </summary>
-        private void Report(int run, SendOrPostCallback callback)
-        {
-            SendOrPostCallback guarded = delegate(object state) { if (run == _run) callback(state); };
-            if (_context != null)
-                _context.Post(guarded, null);
-            else
-                guarded(null);
         }
     }
 }

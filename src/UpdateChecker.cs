@@ -19,9 +19,7 @@ namespace DesktopTweet
         public event EventUpdateCheckComplete UpdateCheckResultsEvent;
 
         private readonly bool _firstTime;
-        private SynchronizationContext _context;
-        private Thread _thread;
-        private int _run = 0;
+        private readonly BackgroundRun _check = new BackgroundRun();
 
         public UpdateChecker(bool firstTime)
         {
@@ -30,11 +28,7 @@ namespace DesktopTweet
 
         public void CheckForNewVersion()
         {
-            int run = ++_run;
-            _context = SynchronizationContext.Current;
-            _thread = new Thread(delegate() { Check(run); });
-            _thread.IsBackground = true;
-            _thread.Start();
+            _check.Start(Check);
         }
 
         /// <summary>
@@ -42,9 +36,7 @@ namespace DesktopTweet
         /// </summary>
         public void CancelCheck()
         {
-            _run++;
-            if (_thread != null && _thread.IsAlive && _thread != Thread.CurrentThread)
-                _thread.Abort();
+            _check.Cancel();
         }
 
         private void Check(int run)
@@ -75,19 +67,13 @@ namespace DesktopTweet
             {
             }
 
-            SendOrPostCallback report = delegate
+            _check.Report(run, delegate
             {
-                if (run != _run)
-                    return;
                 if (newest != null && newest > current)
                     ShowNewVersion(newest, downloadPage == null ? "" : downloadPage.Trim());
                 if (UpdateCheckResultsEvent != null)
                     UpdateCheckResultsEvent(this, newest != null);
-            };
-            if (_context != null)
-                _context.Post(report, null);
-            else
-                report(null);
+            });
         }
 
         protected virtual void ShowNewVersion(Version newest, string downloadPage)
