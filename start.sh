@@ -10,9 +10,9 @@ out=src/bin/Release/net48
 
 dotnet build src/DesktopTweet.csproj -c Release -nologo -v q
 gcc -shared -fPIC -O2 -o stubs/libuser32.so stubs/user32.c -lX11 -lpthread
-sed -i -e "s#<value>http://twitpic.com/api/</value>#<value>http://127.0.0.1:$port/twitpic/api/</value>#" \
-       -e "s#<value>http://yfrog.com/api/</value>#<value>http://127.0.0.1:$port/yfrog/api/</value>#" \
-       -e "s#<value>http://www.desktoptweet.example/update</value>#<value>http://127.0.0.1:$port/update</value>#" \
+sed -i -e "/name=\"TwitPicUrl\"/,/<\/value>/ s#<value>.*</value>#<value>http://127.0.0.1:$port/twitpic/api/</value>#" \
+       -e "/name=\"YfrogUrl\"/,/<\/value>/ s#<value>.*</value>#<value>http://127.0.0.1:$port/yfrog/api/</value>#" \
+       -e "/name=\"UpdateCheckUrl\"/,/<\/value>/ s#<value>.*</value>#<value>http://127.0.0.1:$port/update</value>#" \
        "$out/DesktopTweet.exe.config"
 
 if ! (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; then
