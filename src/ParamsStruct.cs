@@ -165,7 +165,7 @@ namespace DesktopTweet
 						// The file is checked again at send time, because it may have been removed
 						// since AddFileParam.
 						if (!File.Exists(_FileRoute))
-							return null;
+							throw new FileNotFoundException("The attached file no longer exists.", _FileRoute);
 
 						try
 						{
@@ -177,7 +177,10 @@ namespace DesktopTweet
 						}
 						catch (Exception ex)
 						{
+							// Shown, then passed on, so the request fails instead of sending a part
+							// without data.
 							MessageBox.Show(ex.Message, "Error! POST Request Data Exception occurred!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+							throw;
 						}
 						finally
 						{

@@ -200,8 +200,8 @@ namespace DesktopTweet
 			// Copy the bytes to requestBody
 			foreach (byte[] byt in alParams)
 			{
-				// Throws if a part's RequestValue came back null after a read error, because null
-				// cannot be enumerated as byte[].
+				// Throws if a stream part's RequestValue came back null after a read error, because
+				// null cannot be enumerated as byte[].
 				byt.CopyTo(requestBody, size);
 				size += byt.Length;
 			}

@@ -73,6 +73,23 @@ namespace DesktopTweet.Tests
         }
 
         [Fact]
+        public void AttachedFileThatIsGoneOrLockedFailsTheRequestWithItsOwnError()
+        {
+            string path = Path.GetTempFileName();
+            PostFileHttpRequest request = new PostFileHttpRequest("http://127.0.0.1:9/", "TwitPic");
+            Assert.True(request.AddFileParam("media", path, "image/png"));
+
+            using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                string title = Ui.CloseNextDialog(() => Assert.ThrowsAny<IOException>(() => request.SendRequest()));
+                Assert.Equal("Error! POST Request Data Exception occurred!", title);
+            }
+
+            File.Delete(path);
+            Assert.Throws<FileNotFoundException>(() => request.SendRequest());
+        }
+
+        [Fact]
         public void NoReplyNamesTheServiceAsTimedOut()
         {
             EventUploadCompletedArgs result = Upload(null, listen: false);
