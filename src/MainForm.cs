@@ -772,7 +772,8 @@ namespace DesktopTweet
                     break;
 
                 case (int)HotkeyID.WriteTweet:
-                    _writeTweetHotKey.SetNewHotKeys(e, true);
+                    if (_writeTweetHotKey == null) RegisterHotKey(e, ref _writeTweetHotKey, false);
+                    else _writeTweetHotKey.SetNewHotKeys(e, true);
                     break;
             }    
         }

@@ -69,6 +69,7 @@ namespace DesktopTweet.Tests
             {
                 MethodInfo changed = typeof(MainForm).GetMethod("OnSettingsHotKeyChanged", BindingFlags.NonPublic | BindingFlags.Instance);
                 changed.Invoke(main, new object[] { null, new HotKeySequence(1, Keys.Control | Keys.Alt, Keys.Y) });
+                changed.Invoke(main, new object[] { null, new HotKeySequence(4, Keys.Control | Keys.Alt, Keys.T) });
 
                 PressKeys("ctrl+alt+y");
 
