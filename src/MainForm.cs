@@ -702,6 +702,14 @@ namespace DesktopTweet
                 return;
             }
 
+            // The same PNG size limit as for a screen capture.
+            if (_imgStream.Length > _maxFileSize)
+            {
+                MessageBox.Show("The picture file was too big and/or too detailed! (The resulting PNG image must be under 4MB)\nPlease pick a smaller one!", "Error! Picture File Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                EndUpload();
+                return;
+            }
+
             SetScreenshotState(TakeScreenshotState.WritingTweet);
         }
 

@@ -367,13 +367,12 @@ namespace DesktopTweet
         }
 
         /// <summary>
-        /// Uses the area inside the tab band, clipped to the virtual-screen size. Only the left and
-        /// top are clamped at zero. When the left or top is clamped, the width and height are kept
-        /// as they were.
+        /// Uses the area inside the tab band, clipped to the virtual screen, whose left and top
+        /// are below zero when a monitor lies left of or above the primary one.
         /// </summary>
         private void DoSnapshot()
         {
-            Size screen = SystemInformation.VirtualScreen.Size;
+            Rectangle screen = SystemInformation.VirtualScreen;
             var captureRegion = new Rectangle();
 
             captureRegion.X = (Left + 15);
@@ -381,16 +380,23 @@ namespace DesktopTweet
             captureRegion.Width = ActiveWidth;
             captureRegion.Height = ActiveHeight;
 
-            if (captureRegion.X < 0)
-                captureRegion.X = 0;
-            if (captureRegion.Y < 0)
-                captureRegion.Y = 0;
+            // A clamped left or top edge keeps the right and bottom edges where they were.
+            if (captureRegion.X < screen.Left)
+            {
+                captureRegion.Width -= screen.Left - captureRegion.X;
+                captureRegion.X = screen.Left;
+            }
+            if (captureRegion.Y < screen.Top)
+            {
+                captureRegion.Height -= screen.Top - captureRegion.Y;
+                captureRegion.Y = screen.Top;
+            }
             // Example: on a 1920 px wide screen, a capture area at X 1800 that is 300 px wide is
             // cut to 120 px.
-            if (captureRegion.X + captureRegion.Width > screen.Width)
-                captureRegion.Width = screen.Width - captureRegion.X;
-            if (captureRegion.Y + captureRegion.Height > screen.Height)
-                captureRegion.Height = screen.Height - captureRegion.Y;
+            if (captureRegion.X + captureRegion.Width > screen.Right)
+                captureRegion.Width = screen.Right - captureRegion.X;
+            if (captureRegion.Y + captureRegion.Height > screen.Bottom)
+                captureRegion.Height = screen.Bottom - captureRegion.Y;
 
             OnSnapshot(new SnapshotEventArgs(captureRegion));
         }
