@@ -88,11 +88,9 @@ namespace DesktopTweet
             Settings newSettings;
             try
             {
-                // If Deserialize throws, Close is skipped and the file handle stays open until the
-                // reader is finalized.
-                TextReader tr = new StreamReader(ConfigFilePath);
-                newSettings = (Settings)xmlSerial.Deserialize(tr);
-                tr.Close();
+                // The reader is closed even when Deserialize throws.
+                using (TextReader tr = new StreamReader(ConfigFilePath))
+                    newSettings = (Settings)xmlSerial.Deserialize(tr);
             }
             // If the program couldn't find the file or the XML couldn't load,
             // load the stock set of settings.

@@ -1000,7 +1000,14 @@ namespace DesktopTweet
 
             // This saves the in-memory Image rather than the upload stream. After a timeout it is
             // still available, because EndUpload was not called.
-            _screenshot.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Png);
+            try
+            {
+                _screenshot.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format("{0}", ex.Message), "Error! Save Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
    
         }
 

@@ -90,13 +90,18 @@ namespace DesktopTweet
 
         private void PaintUI(Graphics graphics)
         {
-            // Pens and brushes are created anew on every paint and are never disposed.
+            // Pens and brushes are created anew on every paint and disposed after it.
             InitBrushes();
             DrawCaptureBox(graphics);
             DrawCrosshairs(graphics);
             DrawResizeLines(graphics);
             DrawTab(graphics);
             DrawTabText(graphics, ActiveWidth, ActiveHeight);
+            _borderPen.Dispose();
+            _linesPen.Dispose();
+            _fillBrush.Dispose();
+            _headingBrush.Dispose();
+            _textBrush.Dispose();
         }
 
         private void InitBrushes()

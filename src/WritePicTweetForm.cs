@@ -40,7 +40,8 @@ namespace DesktopTweet
                 dest.X = (int)((float)destSize.Width * 0.5f - (float)dest.Width * 0.5f);
                 dest.Y = (int)((float)destSize.Height * 0.5f - (float)dest.Height * 0.5f);
             }
-            else if (img.Width > img.Height)
+            // Wider in shape than the box: fit the width; otherwise fit the height.
+            else if ((float)img.Width / (float)img.Height > (float)destSize.Width / (float)destSize.Height)
             {
                 dest.Height = (int)((float)destSize.Width * ((float)img.Height / (float)img.Width));
                 dest.Y = destSize.Height / 2 - dest.Height / 2;
