@@ -104,6 +104,8 @@ namespace DesktopTweet.Tests
             s.Login.Password = "hunter2";
             s.ExtraSettings.DoUpdateCheck = false;
             s.ExtraSettings.DoPrintScreen = false;
+            // Another test's MainForm may still hold its combinations, so this one registers none.
+            s.Hotkeys.ScreenRegionHotkey.Key = s.Hotkeys.ScreenFullHotkey.Key = s.Hotkeys.FromFileHotkey.Key = Keys.None;
             Config.FirstTime = false;
             string big = Path.Combine(Path.GetTempPath(), "dt_big.png");
             string small = Path.Combine(Path.GetTempPath(), "dt_small.gif");
@@ -127,6 +129,8 @@ namespace DesktopTweet.Tests
                 WritePicTweetForm tweetForm = Application.OpenForms.OfType<WritePicTweetForm>().Single();
                 tweetForm.Dispose();
             }
+            File.Delete(big);
+            File.Delete(small);
         }
     }
 }
