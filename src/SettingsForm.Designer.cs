@@ -27,7 +27,7 @@ namespace DesktopTweet
             this.cmbHotkeys = new System.Windows.Forms.ComboBox();
             this.txtHotkey = new DesktopTweet.HotKeyTextBox();
             this.lblCommand = new System.Windows.Forms.Label();
-            this.lblSnapScreen = new System.Windows.Forms.Label();
+            this.lblHotkey = new System.Windows.Forms.Label();
             this.gbLogin = new DesktopTweet.BorderGroupBox();
             this.chkRemember = new System.Windows.Forms.CheckBox();
             this.lblPassword = new System.Windows.Forms.Label();
@@ -139,7 +139,7 @@ namespace DesktopTweet
             this.gbHotkey.Controls.Add(this.cmbHotkeys);
             this.gbHotkey.Controls.Add(this.txtHotkey);
             this.gbHotkey.Controls.Add(this.lblCommand);
-            this.gbHotkey.Controls.Add(this.lblSnapScreen);
+            this.gbHotkey.Controls.Add(this.lblHotkey);
             this.gbHotkey.ForeColor = System.Drawing.Color.White;
             this.gbHotkey.Location = new System.Drawing.Point(10, 156);
             this.gbHotkey.Name = "gbHotkey";
@@ -188,14 +188,14 @@ namespace DesktopTweet
             this.lblCommand.TabIndex = 8;
             this.lblCommand.Text = "Command:";
             // 
-            // lblSnapScreen
+            // lblHotkey
             // 
-            this.lblSnapScreen.AutoSize = true;
-            this.lblSnapScreen.Location = new System.Drawing.Point(12, 50);
-            this.lblSnapScreen.Name = "lblSnapScreen";
-            this.lblSnapScreen.Size = new System.Drawing.Size(44, 13);
-            this.lblSnapScreen.TabIndex = 7;
-            this.lblSnapScreen.Text = "Hotkey:";
+            this.lblHotkey.AutoSize = true;
+            this.lblHotkey.Location = new System.Drawing.Point(12, 50);
+            this.lblHotkey.Name = "lblHotkey";
+            this.lblHotkey.Size = new System.Drawing.Size(44, 13);
+            this.lblHotkey.TabIndex = 7;
+            this.lblHotkey.Text = "Hotkey:";
             // 
             // gbLogin
             // 
@@ -305,7 +305,7 @@ namespace DesktopTweet
         private System.Windows.Forms.Label lblUsername;
         private System.Windows.Forms.TextBox txtUsername;
         private BorderGroupBox gbHotkey;
-        private System.Windows.Forms.Label lblSnapScreen;
+        private System.Windows.Forms.Label lblHotkey;
         private BorderGroupBox gbExtra;
         private System.Windows.Forms.CheckBox chkWindowsStartup;
         private System.Windows.Forms.Button btnCancel;

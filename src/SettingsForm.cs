@@ -46,7 +46,7 @@ namespace DesktopTweet
         {
             Hotkeys hotkeys = Config.AppSettings.Hotkeys;
 
-            // List order must match the combo box items and the fixed indices 0–2 used when
+            // List order must match the combo box items and the HotkeyMenu indices used when
             // saving.
             _hotkeys = new ArrayList();
             _hotkeys.Add(new HotKeySequence(hotkeys.ScreenRegionHotkey.ID, hotkeys.ScreenRegionHotkey.Modifiers, hotkeys.ScreenRegionHotkey.Key));
@@ -55,7 +55,7 @@ namespace DesktopTweet
             
             // Setting the index raises SelectedIndexChanged, which reads _hotkeys, so the list
             // must be filled first.
-            cmbHotkeys.SelectedIndex = 0;
+            cmbHotkeys.SelectedIndex = (int)HotkeyMenu.SnapRegion;
             this.txtHotkey.SetHotKey(hotkeys.ScreenRegionHotkey.Modifiers, hotkeys.ScreenRegionHotkey.Key);
         }
 
@@ -94,9 +94,9 @@ namespace DesktopTweet
             settingsLogin.RememberLogin = chkRemember.Checked;
 
             // hotkeys
-            UpdateHotkey((HotKeySequence)_hotkeys[0], ref Config.AppSettings.Hotkeys.ScreenRegionHotkey);
-            UpdateHotkey((HotKeySequence)_hotkeys[1], ref Config.AppSettings.Hotkeys.ScreenFullHotkey);
-            UpdateHotkey((HotKeySequence)_hotkeys[2], ref Config.AppSettings.Hotkeys.FromFileHotkey);
+            UpdateHotkey((HotKeySequence)_hotkeys[(int)HotkeyMenu.SnapRegion], ref Config.AppSettings.Hotkeys.ScreenRegionHotkey);
+            UpdateHotkey((HotKeySequence)_hotkeys[(int)HotkeyMenu.SnapFullScreen], ref Config.AppSettings.Hotkeys.ScreenFullHotkey);
+            UpdateHotkey((HotKeySequence)_hotkeys[(int)HotkeyMenu.SnapFile], ref Config.AppSettings.Hotkeys.FromFileHotkey);
 
             // extra settings
             if (Config.AppSettings.ExtraSettings.DoPrintScreen != chkDoPrintScreen.Checked)
