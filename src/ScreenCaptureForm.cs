@@ -81,11 +81,11 @@ namespace DesktopTweet
 
         private void DrawTabText(Graphics g, int width, int height)
         {
-            g.DrawString(width + " px", feedbackFont, _textBrush, 15, 0);
+            g.DrawString(width + " px", feedbackFont, _textBrush, TextMargin, 0);
             // After a 90 degree rotation, y runs leftward, so -15 places the height label inside
             // the 15 px vertical band of the tab.
             g.RotateTransform(90);
-            g.DrawString(height + " px", feedbackFont, _textBrush, 15, -15);
+            g.DrawString(height + " px", feedbackFont, _textBrush, TextMargin, -15);
         }
 
         private void PaintUI(Graphics graphics)
@@ -232,8 +232,7 @@ namespace DesktopTweet
         /// </summary>
         private void HandleResize()
         {
-            Point p1 = MousePosition;
-            var point = new Point(p1.X - mouseDownScreenPoint.X, MousePosition.Y - mouseDownScreenPoint.Y);
+            var point = new Point(MousePosition.X - mouseDownScreenPoint.X, MousePosition.Y - mouseDownScreenPoint.Y);
             // Painting is frozen while Width and Height change, so a partly updated size is never
             // drawn.
             FreezePainting = true;
@@ -279,19 +278,19 @@ namespace DesktopTweet
         {
             Point p = PointToClient(MousePosition);
 
-            if (p.Y > 15)
-                if (p.Y < ClientRectangle.Height - 15)
-                    if (p.X > ClientRectangle.Width - 15)
+            if (p.Y > ResizeMargin)
+                if (p.Y < ClientRectangle.Height - ResizeMargin)
+                    if (p.X > ClientRectangle.Width - ResizeMargin)
                         return ResizeRegion.E;
 
-            if (p.X > 15)
-                if (p.X < ClientRectangle.Width - 15)
-                    if (p.Y > ClientRectangle.Height - 15)
+            if (p.X > ResizeMargin)
+                if (p.X < ClientRectangle.Width - ResizeMargin)
+                    if (p.Y > ClientRectangle.Height - ResizeMargin)
                         return ResizeRegion.S;
 
             if (
-                p.X >= ClientRectangle.Width - 15 &&
-                p.Y >= ClientRectangle.Height - 15)
+                p.X >= ClientRectangle.Width - ResizeMargin &&
+                p.Y >= ClientRectangle.Height - ResizeMargin)
                 return ResizeRegion.SE;
 
             return ResizeRegion.None;
@@ -324,8 +323,7 @@ namespace DesktopTweet
         /// </summary>
         private Point HandleDragForm()
         {
-            Point p1 = MousePosition;
-            return new Point(p1.X - _offset.X, MousePosition.Y - _offset.Y);
+            return new Point(MousePosition.X - _offset.X, MousePosition.Y - _offset.Y);
         }
 
         private void MoveFormByKeys(KeyEventArgs e)
@@ -380,8 +378,8 @@ namespace DesktopTweet
             Rectangle screen = SystemInformation.VirtualScreen;
             var captureRegion = new Rectangle();
 
-            captureRegion.X = (Left + 15);
-            captureRegion.Y = (Top + 15);
+            captureRegion.X = PositionX;
+            captureRegion.Y = PositionY;
             captureRegion.Width = ActiveWidth;
             captureRegion.Height = ActiveHeight;
 
