@@ -282,7 +282,6 @@ namespace DesktopTweet
             Settings s = Config.AppSettings;
 
             s.Hotkeys.ScreenRegionHotkey.ID = (int)HotkeyID.ScreenRegion;
-            s.Hotkeys.ScreenRegionHotkey.ID = (int)HotkeyID.ScreenRegion;
             RegisterHotKey(s.Hotkeys.ScreenRegionHotkey, ref _snapRegionHotKey, false);
 
             s.Hotkeys.ScreenFullHotkey.ID = (int)HotkeyID.ScreenFull;
@@ -305,9 +304,7 @@ namespace DesktopTweet
                 _lf.ShowDialog();
             }
 
-            // Items[0] is strpTweetPic because of the AddRange order in InitializeComponent.
-            // Reordering the menu changes which item this enables.
-            niSysTray.ContextMenuStrip.Items[0].Enabled = true;
+            strpTweetPic.Enabled = true;
 
             // Check for new version
 

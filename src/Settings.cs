@@ -22,9 +22,9 @@ namespace DesktopTweet
     /// </summary>
     public class Hotkeys
     {
-        public HotKeySequence ScreenRegionHotkey = new HotKeySequence(1, Keys.Control | Keys.Shift, Keys.R);
-        public HotKeySequence ScreenFullHotkey = new HotKeySequence(2, Keys.Control | Keys.Shift, Keys.F);
-        public HotKeySequence FromFileHotkey = new HotKeySequence(3, Keys.Control | Keys.Shift, Keys.O);
+        public HotKeySequence ScreenRegionHotkey = new HotKeySequence((int)MainForm.HotkeyID.ScreenRegion, Keys.Control | Keys.Shift, Keys.R);
+        public HotKeySequence ScreenFullHotkey = new HotKeySequence((int)MainForm.HotkeyID.ScreenFull, Keys.Control | Keys.Shift, Keys.F);
+        public HotKeySequence FromFileHotkey = new HotKeySequence((int)MainForm.HotkeyID.FromFile, Keys.Control | Keys.Shift, Keys.O);
     }
 
     /// <summary>
