@@ -150,13 +150,13 @@ namespace DesktopTweet
 			int size = 0;
 			// Each part opens with "--" plus the boundary, and the body ends with the same string
 			// plus "--".
-			string cad = "--" + _boundary;
+			string delimiter = "--" + _boundary;
 			ArrayList alParams = new ArrayList();
 			// Add parameters
 			foreach (ParamsStruct p in _Parameters)
 			{
 				// Append boundary
-				alParams.Add(Encoding.ASCII.GetBytes(cad + "\r\n"));
+				alParams.Add(Encoding.ASCII.GetBytes(delimiter + "\r\n"));
 				// Check Parameter Type (Text, File, Stream)
 				switch (p.Type)
 				{
@@ -186,7 +186,7 @@ namespace DesktopTweet
 				}
 			}
 			// No CRLF follows the closing delimiter.
-			alParams.Add(Encoding.ASCII.GetBytes(cad + "--"));
+			alParams.Add(Encoding.ASCII.GetBytes(delimiter + "--"));
 
 			// Calculate full request length
 			foreach (byte[] byt in alParams)
@@ -225,21 +225,20 @@ namespace DesktopTweet
 				throw new Exception("Request message body was empty.");
 			}
 
-			WebRequest req;
-			req = WebRequest.Create(serverUri);
+			HttpWebRequest req = (HttpWebRequest)WebRequest.Create(serverUri);
 			req.Method = _Method;
-			((HttpWebRequest)req).AllowWriteStreamBuffering = false;
+			req.AllowWriteStreamBuffering = false;
 			string headerContentType = _ContentType;
 
 			if (_boundary.Length > 0)
 				headerContentType += "boundary=" + _boundary;
 
-			((HttpWebRequest)req).ContentType = headerContentType;
-			((HttpWebRequest)req).ContentLength = requestBody.Length;
-			((HttpWebRequest)req).Timeout = 60000;
+			req.ContentType = headerContentType;
+			req.ContentLength = requestBody.Length;
+			req.Timeout = 60000;
 
 			// Turn off proxy for faster access
-			((HttpWebRequest)req).Proxy = null;
+			req.Proxy = null;
 
 			Stream stream = null;
 
