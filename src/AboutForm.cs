@@ -15,7 +15,7 @@ namespace DesktopTweet
         private IContainer components;
         private Button btnOkay;
         private PictureBox picHeader;
-        private BorderGroupBox borderGroupBox1;
+        private BorderGroupBox boxHowTo;
         private BorderGroupBox boxAbout;
         private Label lblWebsite;
         private Label lblVersion;
@@ -49,7 +49,7 @@ namespace DesktopTweet
         {
             this.btnOkay = new System.Windows.Forms.Button();
             this.picHeader = new System.Windows.Forms.PictureBox();
-            this.borderGroupBox1 = new BorderGroupBox();
+            this.boxHowTo = new BorderGroupBox();
             this.lblScreenshotKeysTitle = new System.Windows.Forms.Label();
             this.lblScreenshotKeys = new System.Windows.Forms.Label();
             this.lblToTake = new System.Windows.Forms.Label();
@@ -62,7 +62,7 @@ namespace DesktopTweet
             this.lblWebsite = new System.Windows.Forms.Label();
             this.lnkTimTwitter = new System.Windows.Forms.LinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.picHeader)).BeginInit();
-            this.borderGroupBox1.SuspendLayout();
+            this.boxHowTo.SuspendLayout();
             this.boxAbout.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -85,20 +85,20 @@ namespace DesktopTweet
             this.picHeader.TabIndex = 3;
             this.picHeader.TabStop = false;
             // 
-            // borderGroupBox1
+            // boxHowTo
             // 
-            this.borderGroupBox1.BorderColor = global::System.Drawing.Color.DimGray;
-            this.borderGroupBox1.Controls.Add(this.lblScreenshotKeysTitle);
-            this.borderGroupBox1.Controls.Add(this.lblScreenshotKeys);
-            this.borderGroupBox1.Controls.Add(this.lblToTake);
-            this.borderGroupBox1.Controls.Add(this.lblToTakeTitle);
-            this.borderGroupBox1.ForeColor = global::System.Drawing.Color.White;
-            this.borderGroupBox1.Location = new System.Drawing.Point(251, 52);
-            this.borderGroupBox1.Name = "borderGroupBox1";
-            this.borderGroupBox1.Size = new System.Drawing.Size(235, 155);
-            this.borderGroupBox1.TabIndex = 5;
-            this.borderGroupBox1.TabStop = false;
-            this.borderGroupBox1.Text = "How to use DesktopTweet";
+            this.boxHowTo.BorderColor = global::System.Drawing.Color.DimGray;
+            this.boxHowTo.Controls.Add(this.lblScreenshotKeysTitle);
+            this.boxHowTo.Controls.Add(this.lblScreenshotKeys);
+            this.boxHowTo.Controls.Add(this.lblToTake);
+            this.boxHowTo.Controls.Add(this.lblToTakeTitle);
+            this.boxHowTo.ForeColor = global::System.Drawing.Color.White;
+            this.boxHowTo.Location = new System.Drawing.Point(251, 52);
+            this.boxHowTo.Name = "boxHowTo";
+            this.boxHowTo.Size = new System.Drawing.Size(235, 155);
+            this.boxHowTo.TabIndex = 5;
+            this.boxHowTo.TabStop = false;
+            this.boxHowTo.Text = "How to use DesktopTweet";
             // 
             // lblScreenshotKeysTitle
             // 
@@ -227,7 +227,7 @@ namespace DesktopTweet
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = global::System.Drawing.Color.FromArgb(64, 64, 64);
             this.ClientSize = new System.Drawing.Size(495, 249);
-            this.Controls.Add(this.borderGroupBox1);
+            this.Controls.Add(this.boxHowTo);
             this.Controls.Add(this.boxAbout);
             this.Controls.Add(this.picHeader);
             this.Controls.Add(this.btnOkay);
@@ -239,8 +239,8 @@ namespace DesktopTweet
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "About - DesktopTweet";
             ((System.ComponentModel.ISupportInitialize)(this.picHeader)).EndInit();
-            this.borderGroupBox1.ResumeLayout(false);
-            this.borderGroupBox1.PerformLayout();
+            this.boxHowTo.ResumeLayout(false);
+            this.boxHowTo.PerformLayout();
             this.boxAbout.ResumeLayout(false);
             this.boxAbout.PerformLayout();
             this.ResumeLayout(false);

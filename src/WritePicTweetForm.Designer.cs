@@ -12,7 +12,7 @@ namespace DesktopTweet
         private System.Windows.Forms.Button btnSubmit;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Label lblWrite;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblLengthNote;
         private System.Windows.Forms.Label lblPost;
         private System.Windows.Forms.ComboBox cmbUploadServices;
         private System.Windows.Forms.Label lblCharCount;
@@ -49,7 +49,7 @@ namespace DesktopTweet
             this.btnSubmit = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.lblWrite = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblLengthNote = new System.Windows.Forms.Label();
             this.lblPost = new System.Windows.Forms.Label();
             this.cmbUploadServices = new System.Windows.Forms.ComboBox();
             this.lblCharCount = new System.Windows.Forms.Label();
@@ -130,16 +130,16 @@ namespace DesktopTweet
             this.lblWrite.TabIndex = 10;
             this.lblWrite.Text = "Please write the tweet/caption that will accompany your picture:";
             // 
-            // label1
+            // lblLengthNote
             // 
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label1.ForeColor = System.Drawing.Color.Gray;
-            this.label1.Location = new System.Drawing.Point(233, 191);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(319, 12);
-            this.label1.TabIndex = 11;
-            this.label1.Text = "(NB: More than 140 characters is allowed, but the tweet may end up clipped.)";
+            this.lblLengthNote.AutoSize = true;
+            this.lblLengthNote.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblLengthNote.ForeColor = System.Drawing.Color.Gray;
+            this.lblLengthNote.Location = new System.Drawing.Point(233, 191);
+            this.lblLengthNote.Name = "lblLengthNote";
+            this.lblLengthNote.Size = new System.Drawing.Size(319, 12);
+            this.lblLengthNote.TabIndex = 11;
+            this.lblLengthNote.Text = "(NB: More than 140 characters is allowed, but the tweet may end up clipped.)";
             // 
             // lblPost
             // 
@@ -240,7 +240,7 @@ namespace DesktopTweet
             this.Controls.Add(this.lblCharCount);
             this.Controls.Add(this.cmbUploadServices);
             this.Controls.Add(this.lblPost);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lblLengthNote);
             this.Controls.Add(this.lblWrite);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnSubmit);
